@@ -91,6 +91,15 @@ namespace UnityEngine
             return default;
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T t)
+                    found.Add(t);
+            return found.ToArray();
+        }
+
         public void SetActive(bool value)
         {
             bool was = activeInHierarchy;

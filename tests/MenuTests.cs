@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : HostTest
+{
+    // A scene change waits for the fade out; Escape is refused until the fade in ends.
+    const string Loaded = "wait 0.3", Settled = "wait 0.6";
+
+    [Fact]
+    public void Buttons_and_Escape_change_scene_and_Exit_quits()
+    {
+        Do("click Customize", Loaded, "key Escape", "wait 0.5");
+        Assert.Equal("Customize", Scene);
+        Do("key Escape", Settled);
+        Assert.Equal("Main Screen", Scene);
+        Do("click Statistics", Settled, "click Exit", Settled);
+        Assert.Equal("Main Screen", Scene);
+        string log = Do("click Itch", "click GitHub", "click Profile");
+        Assert.Contains("open https://example-developer.itch.example/mallow-rush-the-pixel-bandit", log);
+        Assert.Contains("open https://github.com/example-developer/ThePixelBanditExe", log);
+        Assert.Contains("open https://github.com/example-developer\n", log);
+        Do("click Exit", "wait 0.2");
+        Assert.False(Engine.QuitRequested);
+        Do("wait 0.2");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void Patch_notes_return_to_the_main_screen_that_opened_them()
+    {
+        Do("click Customize", Settled, "key Escape", Settled, "click Patch Notes", Settled);
+        Assert.Equal("Patch_notes", Scene);
+        Do("key Escape", Settled);
+        Assert.Equal("Main Screen", Scene);
+    }
+
+    [Fact]
+    public void Reset_asks_first_and_clears_all_progress()
+    {
+        PlayerPrefs.SetInt("Coins", 80);
+        PlayerPrefs.SetInt("Color1", 1);
+        Do("click Settings", Settled, "click Reset");
+        Assert.NotNull(GameObject.Find("Reset Dialog"));
+        Do("key Escape", Settled);
+        Assert.Null(GameObject.Find("Reset Dialog"));
+        Assert.Equal("Settings", Scene);
+        Do("click Reset", "click Yes", Settled);
+        Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Color1"));
+        string saved = File.ReadAllText(Path.Combine(dir, "playerdata.json"));
+        Assert.Contains("\"money\": 0", saved);
+        Assert.DoesNotContain("\"unlocked\": 1", saved);
+        Do("key Escape", Settled);
+        Assert.Equal("Main Screen", Scene);
+    }
+
+    [Fact]
+    public void Locked_items_are_bought_with_coins_and_picks_show_on_the_preview()
+    {
+        PlayerPrefs.SetInt("Coins", 40);
+        Do("click Customize", Settled, "click Burned");
+        Assert.Equal("no_coins", Find<Buy_Feature>("Lock").animator.state);
+        Assert.Equal("50", GameObject.Find("Burned").transform.Find("Lock").Find("Text (TMP)").GetComponent<TMP_Text>().text);
+        PlayerPrefs.SetInt("Coins", 80);
+        Assert.Contains("Coins: 30 coins", Do("click Burned"));
+        Assert.Null(GameObject.Find("Burned").transform.Find("Lock"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Color1"));
+        Assert.Contains("\"unlocked\": 1", File.ReadAllText(Path.Combine(dir, "playerdata.json")));
+        Do("click Burned", "wait 0.05");
+        Color preview = Find<Image>("Mallow").color;
+        Assert.Equal((0.36f, 0.2f, 0.1f), (preview.r, preview.g, preview.b));
+        TMP_Text name = Find<TMP_Text>("Name");
+        Assert.Equal("Neutral Burned Mallow", name.text);
+        Assert.Equal(Color.white, name.color);
+        Assert.Equal("ClassicFace", Find<Image>("Face").sprite.name);
+        Do("click Happy", "click Happy", "wait 0.05");
+        Assert.Equal(1, PlayerPrefs.GetInt("Face2"));
+        Assert.Equal("0 coins", Find<TMP_Text>("Coins").text);
+        Assert.Equal("HappyFace", Find<Image>("Face").sprite.name);
+    }
+
+    [Fact]
+    public void Items_on_the_free_item_sheet_show_FREE_and_cost_nothing()
+    {
+        Environment.SetEnvironmentVariable("SHEET_URL", Serve("Color1\nFace2\n"));
+        host = new Host();
+        Environment.SetEnvironmentVariable("SHEET_URL", null);
+        Do("click Customize", Settled);
+        TMP_Text price = GameObject.Find("Burned").transform.Find("Lock").Find("Text (TMP)").GetComponent<TMP_Text>();
+        Assert.Equal(("FREE", FontStyles.Bold), (price.text, price.fontStyle));
+        Do("click Burned", "click Raw");
+        Assert.Equal(1, PlayerPrefs.GetInt("Color1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Color2"));
+        Assert.Equal("no_coins", Find<Buy_Feature>("Lock").animator.state);
+    }
+
+    [Fact]
+    public void The_sheet_fills_five_slots_and_a_failed_download_keeps_them()
+    {
+        SpreadsheetAPI sheet = Find<SpreadsheetAPI>("GSapi");
+        sheet.url = Serve("Color1,x\n\nFace2\nColor3\nColor4\nColor5\nColor6\n");
+        sheet.get_api();
+        Assert.Equal("Color1 Face2 Color3 Color4 Color5", string.Join(" ", Slots()));
+        sheet.url = Serve("Color2\n");
+        sheet.get_api();
+        Assert.Equal("Color2    ", string.Join(" ", Slots()));
+        sheet.url = FreeUrl();
+        sheet.get_api();
+        Assert.Contains("Free items not loaded", Do());
+        Assert.Equal("Color2    ", string.Join(" ", Slots()));
+    }
+
+    static string[] Slots() => Array.ConvertAll(new[] { 1, 2, 3, 4, 5 }, i => PlayerPrefs.GetString("free_item_" + i));
+
+    [Fact]
+    public void Hovered_buttons_grow_while_paused_and_shrink_back()
+    {
+        Time.timeScale = 0;
+        Transform play = GameObject.Find("Play").transform;
+        Do("hover Play", "wait 0.05");
+        Assert.InRange(play.localScale.x, 1.01f, 1.09f);
+        Do("wait 0.1");
+        Assert.Equal((1.1f, 1.1f), (play.localScale.x, play.localScale.y));
+        Do("leave Play", "wait 0.2");
+        Assert.Equal((1f, 1f), (play.localScale.x, play.localScale.y));
+        Time.timeScale = 1;
+    }
+
+    [Fact]
+    public void An_ad_shows_once_loaded()
+    {
+        Assert.Contains("Error showing Ad Unit Interstitial_Android: NOT_READY", Do("click Show Ad"));
+        Assert.Contains("ad Interstitial_Android shown", Do("click Load Ad", "click Show Ad"));
+    }
+
+    [Fact]
+    public void Statistics_arrows_scroll_the_panel()
+    {
+        Do("click Statistics", Settled, "click Down");
+        Assert.Equal(1400, Find<RectTransform>("Scroll Area").anchoredPosition.y);
+        Do("click Up");
+        Assert.Equal(0, Find<RectTransform>("Scroll Area").anchoredPosition.y);
+    }
+
+    [Fact]
+    public void The_version_label_shows_the_application_version()
+    {
+        Assert.Equal("V" + Application.version, Find<TMP_Text>("Version").text);
+    }
+}
