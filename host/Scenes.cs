@@ -18,12 +18,12 @@ static class Scenes
     internal static void Register()
     {
         Add("Main Screen", 0, MainScreen);
-        Add("Loading", 1, () => { });
+        Add("Loading", 1, Loading);
         Add("Customize", 3, Customize);
         Add("Patch_notes", 4, () => Button("Exit", menu.LoadMainScreen));
         Add("Settings", 5, Settings);
         Add("Statistics", 6, Statistics);
-        Add("NewGame", 7, () => { });
+        Add("NewGame", 7, NewGame);
     }
 
     /// <summary>Every scene starts with the menu's BaseButtons, so that its Update runs first, and the fade.</summary>
@@ -178,5 +178,86 @@ static class Scenes
         Button("Up", stats.UpArrow);
         Button("Down", stats.DownArrow);
         Button("Exit", menu.LoadMainScreen);
+    }
+
+    static void NewGame()
+    {
+        NewGameButtons options = Fill(Make<NewGameButtons>("Options"));
+        Make<Feedback>("Feedback", null, typeof(TMP_Text));
+        Button("Grass", options.SelectMap_Grass);
+        Button("Snow", options.SelectMap_Snow);
+        Button("Desert", options.SelectMap_Desert);
+        Button("High", options.SelectQuality_high);
+        Hint(Button("Low", options.SelectQuality_low), "Fewer effects, for slower machines.", new Color(1, 0.85f, 0.3f));
+        Button("Fast", options.SelectSpeed_fast);
+        Button("Medium", options.SelectSpeed_medium);
+        Button("Slow", options.SelectSpeed_slow);
+        Hint(Button("Cheats On", options.Activate_cheats), "Opens the chat commands /spawn, /tp, /god and /coins.", new Color(0.5f, 0.8f, 1));
+        Button("Cheats Off", options.DeActivate_cheats);
+        Button("Start", options.StartGame);
+        Button("Exit", menu.LoadMainScreen);
+    }
+
+    static void Hint(GameObject button, string hint, Color color)
+    {
+        On_hover_feedback feedback = button.AddComponent<On_hover_feedback>();
+        feedback.feedback = hint;
+        feedback.color = color;
+    }
+
+    /// <summary>The arena: a run of the game.</summary>
+    static void Loading()
+    {
+        GameObject player = Make("player", null, typeof(SpriteRenderer), typeof(MallowColor));
+        Fill(Make<MallowFace>("Face", player, typeof(SpriteRenderer)));
+
+        // Prefabs lie under an inactive root, so they are neither found nor updated; their clones are active.
+        GameObject prefabs = Make("Prefabs", null);
+        prefabs.SetActive(false);
+        NdMapGenerator map = Make<NdMapGenerator>("Map", null, typeof(Volume));
+        map.map = Make("Ground", map.gameObject, typeof(SpriteRenderer));
+        map.player = player;
+        Fill(map, prefabs);
+        DynGen coconut = map.coconut.AddComponent<DynGen>();
+        coconut.type = 1;
+        coconut.chance = 50;
+        map.oasis.AddComponent<BoxCollider2D>().size = new Vector2(12, 8);
+        map.oasis.AddComponent<DynGen>().type = 2;
+        // Map_Updates turns on those of the chosen map.
+        foreach (ParticleSystem particles in new[] { map.snow_trail, map.Default_Particles, map.Snow_Particles, map.Desert_Particles })
+            particles.gameObject.SetActive(false);
+
+        GameObject managers = Make("Managers", null, typeof(EnemyManager), typeof(TimeManager), typeof(EffectManager), typeof(DamageAura));
+        Fill(managers.GetComponent<EffectManager>());
+        managers.GetComponent<DamageAura>().Aura = Make("Aura", managers, typeof(SpriteRenderer));
+
+        GameObject pause = Make("Pause Menu", null);
+        TMP_Text score = Make<TMP_Text>("Score", pause);
+        GameObject stats = Make("Stats Panel", pause);
+        GameButtons game = Make<GameButtons>("Game");
+        game.FullStats = stats;
+        game.PauseAura = pause;
+        game.survived = score;
+        Confirmation confirm = game.gameObject.AddComponent<Confirmation>();
+        confirm.confirm_screen = pause;
+        confirm.open_esc = 1;
+        confirm.close_esc = 1;
+        Button("Resume", confirm.Toggle_confirm, pause);
+        Button("Info", game.ToggleInfo, pause);
+        Button("Exit", game.CloseGame, pause);
+        pause.SetActive(false);
+
+        Chat chat = Make<Chat>("Chat");
+        chat.chat_manager = game.chat_manager = Make("Chat Panel", chat.gameObject);
+        chat.chat = Make<TMP_InputField>("Input", chat.chat_manager);
+        chat.chat_text = Make<TMP_Text>("Chat Text", chat.gameObject);
+        chat.PauseItself = pause;
+        Fill(chat, prefabs);
+        Fill(game);
+        chat.chat_manager.SetActive(false);
+
+        Coins coins = Make<Coins>("Coins", Make("Hud", null, typeof(OnGameFinish)), typeof(TMP_Text), typeof(CoinsAmount), typeof(Animator));
+        coins.GetComponent<CoinsAmount>().coin_amount = coins.GetComponent<TMP_Text>();
+        Make("Light Effects", null, typeof(OnLowQuality));
     }
 }

@@ -10,6 +10,8 @@ using UnityEngine.SceneManagement;
 /// <summary>Starts the host afresh at the Main Screen and reads what it prints.</summary>
 public abstract class HostTest : GameTest
 {
+    // A scene change waits for the fade out; Escape is refused until the fade in ends.
+    protected const string Loaded = "wait 0.3", Settled = "wait 0.6";
     readonly TextWriter console = Console.Out;
     readonly StringWriter output = new StringWriter();
     protected Host host;

@@ -7,9 +7,6 @@ using Xunit;
 
 public class MenuTests : HostTest
 {
-    // A scene change waits for the fade out; Escape is refused until the fade in ends.
-    const string Loaded = "wait 0.3", Settled = "wait 0.6";
-
     [Fact]
     public void Buttons_and_Escape_change_scene_and_Exit_quits()
     {
