@@ -16,7 +16,7 @@ public class RunTests : HostTest
         Do("click Start", Settled);
     }
 
-    static int Count(params string[] prefabs) => Engine.Objects.Count(g => g.activeInHierarchy && prefabs.Contains(g.name.Replace("(Clone)", "")) && g.name.EndsWith("(Clone)"));
+    static int Count(params string[] prefabs) => Engine.Objects.Count(g => g.activeInHierarchy && prefabs.Any(p => g.name == p + "(Clone)"));
 
     public override void Dispose()
     {
