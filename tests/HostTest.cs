@@ -19,6 +19,8 @@ public abstract class HostTest : GameTest
     protected HostTest()
     {
         Console.SetOut(output);
+        // A sheet served on the default port must not change the shop's prices.
+        Environment.SetEnvironmentVariable("SHEET_URL", FreeUrl());
         host = new Host();
     }
 

@@ -83,32 +83,32 @@ public class MenuTests : HostTest
     [Fact]
     public void Items_on_the_free_item_sheet_show_FREE_and_cost_nothing()
     {
-        Environment.SetEnvironmentVariable("SHEET_URL", Serve("Color1\nFace2\n"));
+        PlayerPrefs.SetString("free_item_3", "Color2");
+        Environment.SetEnvironmentVariable("SHEET_URL", Serve(File.ReadAllText("free_items.csv")));
         host = new Host();
-        Environment.SetEnvironmentVariable("SHEET_URL", null);
+        Assert.Equal("Color1 Face2   ", string.Join(" ", Slots()));
         Do("click Customize", Settled);
-        TMP_Text price = GameObject.Find("Burned").transform.Find("Lock").Find("Text (TMP)").GetComponent<TMP_Text>();
-        Assert.Equal(("FREE", FontStyles.Bold), (price.text, price.fontStyle));
+        Transform item = GameObject.Find("Burned").transform.Find("Lock");
+        TMP_Text price = item.Find("Text (TMP)").GetComponent<TMP_Text>();
+        Assert.Equal(("FREE", Color.red, FontStyles.Bold), (price.text, price.color, price.fontStyle));
+        Assert.Equal(0, item.Find("Image").GetComponent<Image>().color.a);
         Do("click Burned", "click Raw");
         Assert.Equal(1, PlayerPrefs.GetInt("Color1"));
         Assert.Equal(0, PlayerPrefs.GetInt("Color2"));
         Assert.Equal("no_coins", Find<Buy_Feature>("Lock").animator.state);
+        Environment.SetEnvironmentVariable("SHEET_URL", FreeUrl());
+        host = new Host();
+        Assert.Contains("Free items not loaded", Do());
+        Assert.Equal("Color1 Face2   ", string.Join(" ", Slots()));
     }
 
     [Fact]
-    public void The_sheet_fills_five_slots_and_a_failed_download_keeps_them()
+    public void The_sheet_fills_five_slots_from_the_first_cell_of_each_row()
     {
         SpreadsheetAPI sheet = Find<SpreadsheetAPI>("GSapi");
         sheet.url = Serve("Color1,x\n\nFace2\nColor3\nColor4\nColor5\nColor6\n");
         sheet.get_api();
         Assert.Equal("Color1 Face2 Color3 Color4 Color5", string.Join(" ", Slots()));
-        sheet.url = Serve("Color2\n");
-        sheet.get_api();
-        Assert.Equal("Color2    ", string.Join(" ", Slots()));
-        sheet.url = FreeUrl();
-        sheet.get_api();
-        Assert.Contains("Free items not loaded", Do());
-        Assert.Equal("Color2    ", string.Join(" ", Slots()));
     }
 
     static string[] Slots() => Array.ConvertAll(new[] { 1, 2, 3, 4, 5 }, i => PlayerPrefs.GetString("free_item_" + i));
