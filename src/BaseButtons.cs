@@ -119,6 +119,7 @@ public class BaseButtons : MonoBehaviour
     }
     public void LoadPatchNotes()
     {
+        Last_scene = SceneManager.GetActiveScene().name;
         DisableButtons();
         StartCoroutine(Load("Patch_notes", 0.86f / PlayerPrefs.GetFloat("animation_speed", 3f)));
     }

@@ -76,8 +76,8 @@ public class NdMapGenerator : MonoBehaviour
     /// Occupancy grid for decoration placement: a cell holds 1 once something stands there. World
     /// cell (x, y) maps to [x + Dec_Eq, y + Dec_Eq], so world (0,0) is index (1000,1000). Placement
     /// draws x from -200..199 and y from -80..79, so the used indices stay well inside 0..2004 even
-    /// with the ±1 neighbour marks. Being static, the grid keeps its contents across scene reloads
-    /// unless something resets it.
+    /// with the ±1 neighbour marks. Being static, the grid outlives scene reloads, so Start clears it
+    /// before each map is generated.
     /// </summary>
     public static int[,] Decorations = new int[2005, 2005];                              // для определения, заняты ли координаты ((1000,1000) - (0,0) НА КАРТЕ)
     /// <summary>
@@ -109,6 +109,7 @@ public class NdMapGenerator : MonoBehaviour
 
     void Start()                                                                // Применение всех функций генерации
     {
+        System.Array.Clear(Decorations, 0, Decorations.Length);
         Map_Updates();
 
         // Walls go first so every later generator runs after the arena exists; the walls

@@ -6,8 +6,7 @@ public class highscore : MonoBehaviour
     public TMP_Text hiscore;
     void Update()
     {
-        // This stored value is shown as the wave count directly, unlike the in-game score, which
-        // subtracts one.
+        // The stored wave count is shown minus one, as the in-game score shows it.
         int highscore = PlayerPrefs.GetInt("highscore");
         int hiscore_time = PlayerPrefs.GetInt("hightime");
         // Nothing is written until at least one game has been started.
@@ -26,7 +25,7 @@ public class highscore : MonoBehaviour
             else{
                 str1 = "second";
             }
-            hiscore.SetText("High Score:  " + hiscore_time.ToString() + " " + str1 + " and " + Mathf.Max(0,highscore).ToString() + " " + str2);
+            hiscore.SetText("High Score:  " + hiscore_time.ToString() + " " + str1 + " and " + Mathf.Max(0,highscore - 1).ToString() + " " + str2);
         }
     }
 }

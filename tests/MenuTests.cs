@@ -27,12 +27,14 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void Patch_notes_return_to_the_main_screen_that_opened_them()
+    public void Patch_notes_return_to_the_scene_that_opened_them()
     {
-        Do("click Customize", Settled, "key Escape", Settled, "click Patch Notes", Settled);
+        Do("click Patch Notes", Settled);
         Assert.Equal("Patch_notes", Scene);
         Do("key Escape", Settled);
         Assert.Equal("Main Screen", Scene);
+        Do("click Customize", Settled, "click Patch Notes", Settled, "key Escape", Settled);
+        Assert.Equal("Customize", Scene);
     }
 
     [Fact]

@@ -29,7 +29,6 @@ public class RunTests : HostTest
         Movement.Is_dead = false;
         Movement.Damage_aura = 0;
         EffectManager.Slowness_time = EffectManager.Stun_time = EffectManager.Freezing_time = 0;
-        NdMapGenerator.Decorations = new int[2005, 2005];
         base.Dispose();
     }
 
@@ -72,6 +71,22 @@ public class RunTests : HostTest
         Assert.Same(map.shader_grass, Find<Volume>("Map").profile);
         Assert.True(map.Default_Particles.gameObject.activeSelf);
         Assert.False(map.Snow_Particles.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void A_second_map_leaves_only_its_own_marks()
+    {
+        Play();
+        int[,] first = (int[,])NdMapGenerator.Decorations.Clone();
+        Do("key Escape", "wait 0.1", "click Exit", Settled);
+        Play();
+        int[,] second = NdMapGenerator.Decorations;
+        int kept = 0, marks = 0;
+        for (int x = 0; x < 2005; x++)
+            for (int y = 0; y < 2005; y++)
+                (kept, marks) = (kept + first[x, y] * second[x, y], marks + second[x, y]);
+        // A few cells fall where the first map had marks by chance.
+        Assert.InRange(kept, 0, marks / 4);
     }
 
     [Fact]
@@ -170,11 +185,13 @@ public class RunTests : HostTest
         Do("click Info", "key Escape", "wait 1.1");
         Assert.Null(GameObject.Find("Stats Panel"));
         Assert.Equal((1f, time + 1), (Time.timeScale, TimeManager.ActualTime));
-        Do("key Escape", "click Exit", Settled);
+        Do("key Escape", "wait 0.1");
+        string score = Find<TMP_Text>("Score").text;
+        Do("click Exit", Settled);
         Assert.Equal("Main Screen", Scene);
         Assert.Equal((1, time + 1), (PlayerPrefs.GetInt("highscore"), PlayerPrefs.GetInt("hightime")));
         Assert.Contains("\"high_score\": 1", File.ReadAllText(Path.Combine(dir, "playerdata.json")));
-        Assert.Equal("High Score:  " + (time + 1) + " seconds and 1 waves", Find<TMP_Text>("High Score").text);
+        Assert.Equal(score.Replace("Current Score: ", "High Score:  "), Find<TMP_Text>("High Score").text);
     }
 
     [Fact]
