@@ -1,6 +1,6 @@
 // Stand-in for the free-item spreadsheet service: serves the CSV file named on the command line
-// (default stubs/Sheets/free_items.csv, from the project root) as text/csv for any path on 127.0.0.1 at the port given
-// (default 8089). Usage: dotnet run --project stubs/Sheets [file] [port]
+// (default stubs/Sheets/free_items.csv, from the project root) as text/csv for any path on
+// 127.0.0.1 at the port given (default 8089). Usage: dotnet run --project stubs/Sheets [file] [port]
 using System;
 using System.IO;
 using System.Net;
