@@ -41,7 +41,7 @@ public class Host
             case "":
                 break;
             case "click":
-                Click(name);
+                Deliver(name, Click);
                 break;
             case "hover":
                 Point<IPointerEnterHandler>(name, h => h.OnPointerEnter(new PointerEventData()));
@@ -107,18 +107,29 @@ public class Host
         return go;
     }
 
-    /// <summary>The press goes to what is drawn on top: the last active descendant that handles it, else the object itself.</summary>
-    void Click(string name)
+    /// <summary>The object is looked up now; what the pointer does to it runs inside the next frame.</summary>
+    void Deliver(string name, Action<GameObject> deliver)
     {
         GameObject go = Active(name);
         if (go is null)
+            return;
+        Engine.Point(() => deliver(go));
+        Frame();
+    }
+
+    /// <summary>
+    /// The press goes to what is drawn on top: the last active descendant that handles it, else the
+    /// object itself. An object whose Image takes no raycasts is not reached.
+    /// </summary>
+    static void Click(GameObject go)
+    {
+        if (go.GetComponent<Image>()?.raycastTarget == false)
             return;
         GameObject target = Top(go.transform) ?? go;
         foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>())
             h.OnPointerDown(new PointerEventData());
         if (Scenes.actions.TryGetValue(target, out Action action))
             action();
-        Frame();
     }
 
     static GameObject Top(Transform t)
@@ -136,15 +147,11 @@ public class Host
         return top;
     }
 
-    void Point<T>(string name, Action<T> call)
+    void Point<T>(string name, Action<T> call) => Deliver(name, go =>
     {
-        GameObject go = Active(name);
-        if (go is null)
-            return;
         foreach (T h in go.GetComponents<T>())
             call(h);
-        Frame();
-    }
+    });
 
     static void Show(string name)
     {

@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 public abstract class HostTest : GameTest
 {
     // A scene change waits for the fade out; Escape is refused until the fade in ends.
-    protected const string Loaded = "wait 0.3", Settled = "wait 0.6";
+    protected const string Loaded = "wait 0.3", Settled = "wait 0.65";
     readonly TextWriter console = Console.Out;
     readonly StringWriter output = new StringWriter();
     protected Host host;

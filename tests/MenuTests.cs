@@ -16,6 +16,9 @@ public class MenuTests : HostTest
         Assert.Equal("Main Screen", Scene);
         Do("click Statistics", Settled, "click Exit", Settled);
         Assert.Equal("Main Screen", Scene);
+        Do("click Settings", Settled);
+        Assert.Single(Do("click Exit", "click Exit", Settled).Split("Saved Data to json")[1..]);
+        Assert.Equal("Main Screen", Scene);
         string log = Do("click Itch", "click GitHub", "click Profile");
         Assert.Contains("open https://example-developer.itch.example/mallow-rush-the-pixel-bandit", log);
         Assert.Contains("open https://github.com/example-developer/ThePixelBanditExe", log);
@@ -60,15 +63,17 @@ public class MenuTests : HostTest
     [Fact]
     public void Locked_items_are_bought_with_coins_and_picks_show_on_the_preview()
     {
-        PlayerPrefs.SetInt("Coins", 40);
-        Do("click Customize", Settled, "click Burned");
-        Assert.Equal("no_coins", Find<Buy_Feature>("Lock").animator.state);
-        Assert.Equal("50", GameObject.Find("Burned").transform.Find("Lock").Find("Text (TMP)").GetComponent<TMP_Text>().text);
         PlayerPrefs.SetInt("Coins", 80);
+        Do("click Customize");
+        while (Scene != "Customize")
+            Do("wait 0.016");
         Assert.Contains("Coins: 30 coins", Do("click Burned"));
         Assert.Null(GameObject.Find("Burned").transform.Find("Lock"));
         Assert.Equal(1, PlayerPrefs.GetInt("Color1"));
         Assert.Contains("\"unlocked\": 1", File.ReadAllText(Path.Combine(dir, "playerdata.json")));
+        Do("click Raw");
+        Assert.Equal("no_coins", Find<Buy_Feature>("Lock").animator.state);
+        Assert.Equal("100", GameObject.Find("Raw").transform.Find("Lock").Find("Text (TMP)").GetComponent<TMP_Text>().text);
         Do("click Burned", "wait 0.05");
         Color preview = Find<Image>("Mallow").color;
         Assert.Equal((0.36f, 0.2f, 0.1f), (preview.r, preview.g, preview.b));
@@ -114,20 +119,6 @@ public class MenuTests : HostTest
     }
 
     static string[] Slots() => Array.ConvertAll(new[] { 1, 2, 3, 4, 5 }, i => PlayerPrefs.GetString("free_item_" + i));
-
-    [Fact]
-    public void Hovered_buttons_grow_while_paused_and_shrink_back()
-    {
-        Time.timeScale = 0;
-        Transform play = GameObject.Find("Play").transform;
-        Do("hover Play", "wait 0.05");
-        Assert.InRange(play.localScale.x, 1.01f, 1.09f);
-        Do("wait 0.1");
-        Assert.Equal((1.1f, 1.1f), (play.localScale.x, play.localScale.y));
-        Do("leave Play", "wait 0.2");
-        Assert.Equal((1f, 1f), (play.localScale.x, play.localScale.y));
-        Time.timeScale = 1;
-    }
 
     [Fact]
     public void An_ad_shows_once_loaded()

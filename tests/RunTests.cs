@@ -195,6 +195,20 @@ public class RunTests : HostTest
     }
 
     [Fact]
+    public void Hovered_buttons_grow_while_paused_and_shrink_back()
+    {
+        Play();
+        Do("key Escape", "hover Exit", "wait 0.05");
+        Assert.Equal(0, Time.timeScale);
+        Transform exit = GameObject.Find("Exit").transform;
+        Assert.InRange(exit.localScale.x, 1.01f, 1.09f);
+        Do("wait 0.1");
+        Assert.Equal((1.1f, 1.1f), (exit.localScale.x, exit.localScale.y));
+        Do("leave Exit", "wait 0.2");
+        Assert.Equal((1f, 1f), (exit.localScale.x, exit.localScale.y));
+    }
+
+    [Fact]
     public void With_cheats_a_finished_run_keeps_no_record()
     {
         Play("Cheats On");

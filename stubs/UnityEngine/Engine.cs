@@ -28,6 +28,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), nextKeys = new HashSet<KeyCode>();
         internal static Scene scene;
         static string loading;
+        static Action pointer;
         static bool building;
         static long frame;
         static double time;
@@ -65,6 +66,9 @@ namespace UnityEngine
         /// <summary>The key reads as pressed down during the next frame.</summary>
         public static void Press(KeyCode key) => nextKeys.Add(key);
 
+        /// <summary>What the pointer does runs during the next frame, after Start and before Update, where Unity's EventSystem hands it out.</summary>
+        public static void Point(Action deliver) => pointer = deliver;
+
         public static void Frame(float dt)
         {
             frame++;
@@ -80,6 +84,9 @@ namespace UnityEngine
                         if (Call(b, "Start") is IEnumerator start)
                             b.StartCoroutine(start);
                     }
+            Action deliver = pointer;
+            pointer = null;
+            deliver?.Invoke();
             int count = objects.Count;
             for (int i = 0; i < count; i++)
                 foreach (MonoBehaviour b in Behaviours(objects[i]))
