@@ -26,8 +26,9 @@ public class DynGen : MonoBehaviour
     {
         var box = gameObject.GetComponent<BoxCollider2D>();
 
-        Vector2 position = (Vector2)box.transform.position + box.offset;
-        Vector2 size = box.size;
+        Vector2 position = box.transform.TransformPoint(box.offset);
+        Vector3 scale = box.transform.lossyScale;
+        Vector2 size = new Vector2(box.size.x * Mathf.Abs(scale.x), box.size.y * Mathf.Abs(scale.y));
 
         var angle = box.transform.eulerAngles.z;
 

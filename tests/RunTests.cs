@@ -116,6 +116,11 @@ public class RunTests : HostTest
         Object.Instantiate(map.oasis, new Vector3(190, -75, 0), Quaternion.identity);
         Assert.Contains("Destroyed", Do("wait 0.05"));
         Assert.Equal(oases.Length + 1, Count("oasis"));
+        map.oasis.transform.localScale = new Vector3(-0.5f, 0.5f, 1);
+        Object.Instantiate(map.oasis, new Vector3(190, 50, 0), Quaternion.identity);
+        Object.Instantiate(map.oasis, new Vector3(197, 50, 0), Quaternion.identity);
+        Do("wait 0.05");
+        Assert.Equal(oases.Length + 3, Count("oasis"));
         Assert.True(map.Desert_Particles.gameObject.activeSelf);
         Assert.Same(map.shader_desert, Find<Volume>("Map").profile);
     }

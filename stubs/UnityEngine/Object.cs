@@ -166,6 +166,9 @@ namespace UnityEngine
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Vector3 eulerAngles => new Vector3(0, 0, (float)(2 * Math.Atan2(rotation.z, rotation.w) * 180 / Math.PI));
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
+        public Vector3 lossyScale => localScale;
+        /// <summary>Scales and moves a local point; nothing in the game is rotated, so rotation is not applied.</summary>
+        public Vector3 TransformPoint(Vector3 p) => new Vector3(position.x + p.x * localScale.x, position.y + p.y * localScale.y, position.z + p.z * localScale.z);
         public int childCount => children.Count;
 
         public Transform parent
