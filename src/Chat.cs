@@ -227,10 +227,9 @@ public class Chat : MonoBehaviour
                 }
                 else if(argument.Length == 3)
                 {
-                    // int.Parse throws on non-numeric input, which ends the coroutine before any
-                    // message is shown. Zero or negative counts pass the limit check and spawn
-                    // nothing.
-                    nr = int.Parse(argument[2]);
+                    // A count that is not a whole number is an invalid argument. Zero or negative
+                    // counts pass the limit check and spawn nothing.
+                    ERR |= !int.TryParse(argument[2], out nr);
                 }
                 else
                 {
@@ -264,10 +263,12 @@ public class Chat : MonoBehaviour
             {
                 Invalid_Command("Invalid arguments");
             }
+            else if(!int.TryParse(argument[1], out int posX) || !int.TryParse(argument[2], out int posY))
+            {
+                Invalid_Command("Invalid arguments");
+            }
             else
             {
-                int posX = int.Parse(argument[1]);
-                int posY = int.Parse(argument[2]);
                 // Only positions within x -200..200 and y -80..80 are accepted.
                 if(posX > 200 || posX < -200 || posY > 80 || posY < -80)
                 {
@@ -325,18 +326,16 @@ public class Chat : MonoBehaviour
             {
                 Invalid_Command("Invalid arguments");
             }
-            else if(argument[1] == "set")
+            else if(argument[1] == "set" && int.TryParse(argument[2], out int coins_to_set))
             {
                 Invalid_Command("Coins set to " + argument[2]);
-                int coins_to_set = int.Parse(argument[2]);
                 // Passes the difference to reach the target, e.g. 120 held and "/coins set 50"
                 // gives -70.
                 StartCoroutine(CoinCollect.Collect_Coins(PlayerPrefs.GetInt("Coins") * -1 + coins_to_set));
             }
-            else if(argument[1] == "give")
+            else if(argument[1] == "give" && int.TryParse(argument[2], out int coins_to_give))
             {
                 Invalid_Command("Coins increased by " + argument[2]);
-                int coins_to_give = int.Parse(argument[2]);
                 StartCoroutine(CoinCollect.Collect_Coins(coins_to_give));
             }
             else if(argument[1] == "delete")
@@ -346,11 +345,14 @@ public class Chat : MonoBehaviour
                     Invalid_Command("Deleted all coins");
                     StartCoroutine(CoinCollect.Collect_Coins(PlayerPrefs.GetInt("Coins") * -1));
                 }
-                else
+                else if(int.TryParse(argument[2], out int coins_to_decrease))
                 {
                     Invalid_Command("Coins decreased by " + argument[2]);
-                    int coins_to_decrease = int.Parse(argument[2]);
                     StartCoroutine(CoinCollect.Collect_Coins(coins_to_decrease * -1));
+                }
+                else
+                {
+                    Invalid_Command("Invalid command");
                 }
             }
             else
