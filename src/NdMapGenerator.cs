@@ -383,19 +383,18 @@ public class NdMapGenerator : MonoBehaviour
             // rolls, about 26%.
             if (Random.Range(1, 40) <= 10)                                      // Шанс "ковра" - 10/40 = 25%
             {
-                // Random.Range(1, 2) with ints always returns 1, so the cluster cell is always
-                // diagonal to the previous one at (LastX+1, LastY+1) and the retry loop just
-                // retries the same cell.
-                int Delta1 = Random.Range(1, 2);
-                int Delta2 = Random.Range(1, 2);
+                // Random.Range(-1, 2) with ints gives -1..1, so the cluster cell is the previous cell
+                // or one of its neighbours and each retry may pick another one.
+                int Delta1 = Random.Range(-1, 2);
+                int Delta2 = Random.Range(-1, 2);
                 int a = 10;
                 
                 // Up to 10 attempts; if the cell stays occupied a reaches 0 and no mushroom is
                 // placed this iteration.
                 while (Decorations [LastX + Delta1 + Dec_Eq, LastY + Delta2 + Dec_Eq] == 1)
                 {
-                    Delta1 = Random.Range(1, 2);
-                    Delta2 = Random.Range(1, 2);
+                    Delta1 = Random.Range(-1, 2);
+                    Delta2 = Random.Range(-1, 2);
                     a -= 1;
                     if (a == 0)
                         break;
