@@ -82,7 +82,7 @@ namespace UnityEngine
             List<Collider2D> hits = new List<Collider2D>();
             foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>())
             {
-                Vector2 center = (Vector2)box.transform.position + box.offset;
+                Vector2 center = box.transform.TransformPoint(box.offset);
                 Vector3 scale = box.transform.localScale;
                 if (Math.Abs(center.x - point.x) * 2 < box.size.x * Math.Abs(scale.x) + size.x
                     && Math.Abs(center.y - point.y) * 2 < box.size.y * Math.Abs(scale.y) + size.y)
