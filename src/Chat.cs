@@ -87,9 +87,9 @@ public class Chat : MonoBehaviour
         }
         StartCoroutine(Reset_text());
     }
-    void Invalid_Command(string err)
+    void Show_reply(string reply)
     {
-        chat_text.SetText("! " + err);
+        chat_text.SetText("! " + reply);
     }
     void Update()
     {
@@ -172,11 +172,11 @@ public class Chat : MonoBehaviour
         }
         else if(argument[0] == "/spawn" && has_permission)
         {
-            bool ERR = false;
+            bool invalid = false;
             GameObject entity = null;
             if(argument.Length == 1)
             {
-                Invalid_Command("Invalid arguments");
+                Show_reply("Invalid arguments");
             }
             else
             {
@@ -218,7 +218,7 @@ public class Chat : MonoBehaviour
                 }
                 else
                 {
-                    ERR = true;
+                    invalid = true;
                 }
                 nr = 0;
                 if(argument.Length == 2)
@@ -229,23 +229,23 @@ public class Chat : MonoBehaviour
                 {
                     // A count that is not a whole number is an invalid argument. Zero or negative
                     // counts pass the limit check and spawn nothing.
-                    ERR |= !int.TryParse(argument[2], out nr);
+                    invalid |= !int.TryParse(argument[2], out nr);
                 }
                 else
                 {
-                    ERR = true;
+                    invalid = true;
                 }
-                if(ERR)
+                if(invalid)
                 {
-                    Invalid_Command("Invalid arguments");
+                    Show_reply("Invalid arguments");
                 }
                 else if(nr > 511)
                 {
-                    Invalid_Command("Too many entities. 511 is the limit");
+                    Show_reply("Too many entities. 511 is the limit");
                 }
                 else
                 {
-                    Invalid_Command("Spawning " + nr.ToString() + " " + argument[1]);
+                    Show_reply("Spawning " + nr.ToString() + " " + argument[1]);
                     for(int i = 0; i < nr; i++)
                     {
                         Get_pos();
@@ -261,22 +261,22 @@ public class Chat : MonoBehaviour
         {
             if(argument.Length != 3)
             {
-                Invalid_Command("Invalid arguments");
+                Show_reply("Invalid arguments");
             }
             else if(!int.TryParse(argument[1], out int posX) || !int.TryParse(argument[2], out int posY))
             {
-                Invalid_Command("Invalid arguments");
+                Show_reply("Invalid arguments");
             }
             else
             {
                 // Only positions within x -200..200 and y -80..80 are accepted.
                 if(posX > 200 || posX < -200 || posY > 80 || posY < -80)
                 {
-                    Invalid_Command("Out of bounds");
+                    Show_reply("Out of bounds");
                 }
                 else
                 {
-                    Invalid_Command("Teleported to " + argument[1] + " " + argument[2]);
+                    Show_reply("Teleported to " + argument[1] + " " + argument[2]);
                     player.transform.position = new Vector3(posX, posY, player.transform.position.z);
                 }
             }
@@ -285,11 +285,11 @@ public class Chat : MonoBehaviour
         {
             if(argument.Length != 2)
             {
-                Invalid_Command("Invalid arguments");
+                Show_reply("Invalid arguments");
             }
             else if(argument[1] == "true" && !godmode)
             {
-                Invalid_Command("God mode on. Dash to activate speed");
+                Show_reply("God mode on. Dash to activate speed");
                 Movement.speed += 8.0f;
                 Movement.defence += 500;
                 // Raising timeScale to 8 makes the whole game run eight times faster, not just the
@@ -299,11 +299,11 @@ public class Chat : MonoBehaviour
             }
             else if(argument[1] == "true" && godmode)
             {
-                Invalid_Command("God mode already on");
+                Show_reply("God mode already on");
             }
             else if(argument[1] == "false" && godmode)
             {
-                Invalid_Command("God mode off. Dash to deactivate speed");
+                Show_reply("God mode off. Dash to deactivate speed");
                 // Subtracts the same amounts it added; godmode prevents adding twice, so the stats
                 // return to their values before god mode.
                 Movement.speed -= 8.0f;
@@ -313,56 +313,56 @@ public class Chat : MonoBehaviour
             }
             else if(argument[1] == "false" && !godmode)
             {
-                Invalid_Command("God mode already off");
+                Show_reply("God mode already off");
             }
             else
             {
-                Invalid_Command("Invalid arguments");
+                Show_reply("Invalid arguments");
             }
         }
         else if(argument[0] == "/coins" && has_permission)
         {
             if(argument.Length != 3)
             {
-                Invalid_Command("Invalid arguments");
+                Show_reply("Invalid arguments");
             }
             else if(argument[1] == "set" && int.TryParse(argument[2], out int coins_to_set))
             {
-                Invalid_Command("Coins set to " + argument[2]);
+                Show_reply("Coins set to " + argument[2]);
                 // Passes the difference to reach the target, e.g. 120 held and "/coins set 50"
                 // gives -70.
                 StartCoroutine(CoinCollect.Collect_Coins(PlayerPrefs.GetInt("Coins") * -1 + coins_to_set));
             }
             else if(argument[1] == "give" && int.TryParse(argument[2], out int coins_to_give))
             {
-                Invalid_Command("Coins increased by " + argument[2]);
+                Show_reply("Coins increased by " + argument[2]);
                 StartCoroutine(CoinCollect.Collect_Coins(coins_to_give));
             }
             else if(argument[1] == "delete")
             {
                 if(argument[2] == "all")
                 {
-                    Invalid_Command("Deleted all coins");
+                    Show_reply("Deleted all coins");
                     StartCoroutine(CoinCollect.Collect_Coins(PlayerPrefs.GetInt("Coins") * -1));
                 }
                 else if(int.TryParse(argument[2], out int coins_to_decrease))
                 {
-                    Invalid_Command("Coins decreased by " + argument[2]);
+                    Show_reply("Coins decreased by " + argument[2]);
                     StartCoroutine(CoinCollect.Collect_Coins(coins_to_decrease * -1));
                 }
                 else
                 {
-                    Invalid_Command("Invalid command");
+                    Show_reply("Invalid command");
                 }
             }
             else
             {
-                Invalid_Command("Invalid command");
+                Show_reply("Invalid command");
             }
         }
         else
         {
-            Invalid_Command("Invalid command");
+            Show_reply("Invalid command");
         }
         // Short wait so the method always yields at least once.
         yield return new WaitForSeconds(0.01f);
