@@ -53,39 +53,39 @@ public class PlayerData : MonoBehaviour
         {
             string data_from_json = File.ReadAllText(path);
 
-            PData PlayerData = JsonUtility.FromJson<PData>(data_from_json);
+            PData data = JsonUtility.FromJson<PData>(data_from_json);
 
             Debug.Log("Loaded Data from json");
-            PlayerPrefs.SetInt("Coins", PlayerData.money);
-            PlayerPrefs.SetInt("highscore", PlayerData.high_score);
+            PlayerPrefs.SetInt("Coins", data.money);
+            PlayerPrefs.SetInt("highscore", data.high_score);
 
             // A missing array or one of a different length (older save with fewer cosmetics) is
             // replaced, so every unlock resets to 0 in that case.
-            if (PlayerData.col == null || PlayerData.col.Length != colors.Length)
+            if (data.col == null || data.col.Length != colors.Length)
             {
-                PlayerData.col = new Colors[colors.Length];
+                data.col = new Colors[colors.Length];
             }
 
-            if (PlayerData.fac == null || PlayerData.fac.Length != faces.Length)
+            if (data.fac == null || data.fac.Length != faces.Length)
             {
-                PlayerData.fac = new Faces[faces.Length];
+                data.fac = new Faces[faces.Length];
             }
             for (int i = 0; i < colors.Length; i++)
             {
                 // Missing entries count as locked (unlocked = 0).
-                if (PlayerData.col[i] == null)
+                if (data.col[i] == null)
                 {
-                    PlayerData.col[i] = new Colors();
+                    data.col[i] = new Colors();
                 }
-                PlayerPrefs.SetInt(colors[i], PlayerData.col[i].unlocked);
+                PlayerPrefs.SetInt(colors[i], data.col[i].unlocked);
             }
             for (int i = 0; i < faces.Length; i++)
             {
-                if (PlayerData.fac[i] == null)
+                if (data.fac[i] == null)
                 {
-                    PlayerData.fac[i] = new Faces();
+                    data.fac[i] = new Faces();
                 }
-                PlayerPrefs.SetInt(faces[i], PlayerData.fac[i].unlocked);
+                PlayerPrefs.SetInt(faces[i], data.fac[i].unlocked);
             }
         }
     }
