@@ -38,24 +38,24 @@ public class GameButtons : MonoBehaviour
     }
 
     public void Get_current_stats(){ 
-        string str3 = string.Empty;
-        string str4 = string.Empty;
+        string seconds_word;
+        string waves_word;
         // The shown wave count is waves minus one, so the singular is used when waves is 2 (one
         // wave survived).
         if(EnemyManager.waves != 2){
-            str4 = "waves";
+            waves_word = "waves";
         }
         else{
-            str4 = "wave";
+            waves_word = "wave";
         }
         if(TimeManager.ActualTime != 1){
-            str3 = "seconds";
+            seconds_word = "seconds";
         }
         else{
-            str3 = "second";
+            seconds_word = "second";
         }
-        survived.SetText("Current Score: " + TimeManager.ActualTime.ToString() + " " + str3 + 
-                        " and " + Mathf.Max(0,EnemyManager.waves - 1).ToString() + " " + str4);
+        survived.SetText("Current Score: " + TimeManager.ActualTime.ToString() + " " + seconds_word + 
+                        " and " + Mathf.Max(0,EnemyManager.waves - 1).ToString() + " " + waves_word);
 
     }
 

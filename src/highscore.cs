@@ -7,25 +7,25 @@ public class highscore : MonoBehaviour
     void Update()
     {
         // The stored wave count is shown minus one, as the in-game score shows it.
-        int highscore = PlayerPrefs.GetInt("highscore");
+        int hiscore_waves = PlayerPrefs.GetInt("highscore");
         int hiscore_time = PlayerPrefs.GetInt("hightime");
         // Nothing is written until at least one game has been started.
         if(PlayerPrefs.GetInt("plays", 0) > 0){
-            string str1 = string.Empty;
-            string str2 = string.Empty;
-            if(highscore != 2){
-                str2 = "waves";
+            string seconds_word;
+            string waves_word;
+            if(hiscore_waves != 2){
+                waves_word = "waves";
             }
             else{
-                str2 = "wave";
+                waves_word = "wave";
             }
             if(hiscore_time != 1){
-                str1 = "seconds";
+                seconds_word = "seconds";
             }
             else{
-                str1 = "second";
+                seconds_word = "second";
             }
-            hiscore.SetText("High Score:  " + hiscore_time.ToString() + " " + str1 + " and " + Mathf.Max(0,highscore - 1).ToString() + " " + str2);
+            hiscore.SetText("High Score:  " + hiscore_time.ToString() + " " + seconds_word + " and " + Mathf.Max(0,hiscore_waves - 1).ToString() + " " + waves_word);
         }
     }
 }
