@@ -27,9 +27,9 @@ public class BaseButtons : MonoBehaviour
         {
             // In settings, Escape only leaves when no Escape-closable confirmation is open, so
             // that press closes the dialog instead.
-            Confirmation[] obj = GameObject.FindObjectsOfType<Confirmation>(); //if there is no confirmation is open
+            Confirmation[] confirmations = GameObject.FindObjectsOfType<Confirmation>(); //if there is no confirmation is open
             bool ready = true;
-            foreach(Confirmation c in obj)
+            foreach(Confirmation c in confirmations)
             {
                 if(c.confirm_screen != null && c.confirm_screen.activeSelf && c.close_esc == 1)
                 {
@@ -87,10 +87,10 @@ public class BaseButtons : MonoBehaviour
         if(b != null && b.GetComponent<Image>() != null)
         {
             b.GetComponent<Image>().raycastTarget = false;
-            Transform temp = b.transform.GetChild(0);
-            if(temp != null)
+            Transform label = b.transform.GetChild(0);
+            if(label != null)
             {
-                temp.GetComponent<TMPro.TMP_Text>().raycastTarget = false;
+                label.GetComponent<TMPro.TMP_Text>().raycastTarget = false;
             }
         }
     }
@@ -142,8 +142,7 @@ public class BaseButtons : MonoBehaviour
 
     IEnumerator exit_transition()
     {
-        float val = 0.86f / PlayerPrefs.GetFloat("animation_speed", 3f);
-        yield return new WaitForSeconds(val);
+        yield return new WaitForSeconds(0.86f / PlayerPrefs.GetFloat("animation_speed", 3f));
         Application.Quit();
     }
     public void ExitGame()
