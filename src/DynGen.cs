@@ -10,8 +10,8 @@ public class DynGen : MonoBehaviour
         // so chance 30 keeps it for rolls 1..30.
         if(type == 1)
         {
-            int val = Random.Range(1, 101);
-            if(val > chance)
+            int roll = Random.Range(1, 101);
+            if(roll > chance)
             {
                 Destroy(this.gameObject);
             }

@@ -39,12 +39,12 @@ public class EffectManager : MonoBehaviour
         while(true){
             if(Slowness_time > 0){
                 Slowness_Icon.SetActive(true);
-                var emission1 = dash_trail.emission;
+                var dash_emission = dash_trail.emission;
                 // While slowed, the dash trail stops and the normal trail turns green, denser and
                 // longer-lived.
-                emission1.rateOverTime = 0;
-                var emission2 = trail.emission;
-                emission2.rateOverTime = 50;
+                dash_emission.rateOverTime = 0;
+                var trail_emission = trail.emission;
+                trail_emission.rateOverTime = 50;
                 Color color;
                 if(ColorUtility.TryParseHtmlString("#44823f", out color)){
                     var mainTrail = trail.main;
@@ -57,10 +57,10 @@ public class EffectManager : MonoBehaviour
             }
             else{
                 Slowness_Icon.SetActive(false);
-                var emission1 = dash_trail.emission;
-                emission1.rateOverTime = 8;
-                var emission2 = trail.emission;
-                emission2.rateOverTime = 8;
+                var dash_emission = dash_trail.emission;
+                dash_emission.rateOverTime = 8;
+                var trail_emission = trail.emission;
+                trail_emission.rateOverTime = 8;
                 Color color;
                 if(ColorUtility.TryParseHtmlString("#DDDDDD", out color)){
                     var mainTrail = trail.main;
