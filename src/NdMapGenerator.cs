@@ -205,15 +205,15 @@ public class NdMapGenerator : MonoBehaviour
     /// slowly rather than jumping. Random.Range with int arguments excludes end, so targets are
     /// 50..599.
     /// </summary>
-    IEnumerator VaryParticles(int start, int end, float delta, ParticleSystem part){
+    IEnumerator VaryParticles(int start, int end, float interval, ParticleSystem part){
         while(true){
             var em = part.emission;
-            float rand = Random.Range(start, end);
-            float st = em.rateOverTime.constant;
-            float delta1 = (rand-st) / 10f;
-            em.rateOverTime = st + delta1;
+            float target = Random.Range(start, end);
+            float rate = em.rateOverTime.constant;
+            float step = (target-rate) / 10f;
+            em.rateOverTime = rate + step;
             Debug.Log(em.rateOverTime.constant);
-            yield return new WaitForSeconds(delta);
+            yield return new WaitForSeconds(interval);
         }
     }
     void Update()                                                                                                   // Вдруг нужно будет
@@ -222,21 +222,21 @@ public class NdMapGenerator : MonoBehaviour
     }
     
     /// <summary>
-    /// Places one egg in the outer side strips only: the loop rejects occupied cells and any a
-    /// between -149 and 149, leaving a in -200..-150 or 150..199. The egg cell is not marked in
+    /// Places one egg in the outer side strips only: the loop rejects occupied cells and any x
+    /// between -149 and 149, leaving x in -200..-150 or 150..199. The egg cell is not marked in
     /// Decorations.
     /// </summary>
     void EasterEggs(){
         Debug.Log("EggsPlaced");
-        int a = Random.Range(-200, 200);
-        int b = Random.Range(-80, 80);
+        int x = Random.Range(-200, 200);
+        int y = Random.Range(-80, 80);
         // Retries until a free cell in the side strips is found; this spins forever only if every
         // cell there is taken.
-        while(Decorations [a + Dec_Eq, b + Dec_Eq] == 1 || (a < 150 && a > -150)){
-            a = Random.Range(-200, 200);
-            b = Random.Range(-80, 80);
+        while(Decorations [x + Dec_Eq, y + Dec_Eq] == 1 || (x < 150 && x > -150)){
+            x = Random.Range(-200, 200);
+            y = Random.Range(-80, 80);
         }
-        Instantiate(egg1, new Vector3(a, b, 10), transform.rotation);
+        Instantiate(egg1, new Vector3(x, y, 10), transform.rotation);
     }
     /// <summary>
     /// Places 15 apples (i runs 0..14) on free cells, marks each cell, then starts the endless
@@ -385,35 +385,35 @@ public class NdMapGenerator : MonoBehaviour
             {
                 // Random.Range(-1, 2) with ints gives -1..1, so the cluster cell is the previous cell
                 // or one of its neighbours and each retry may pick another one.
-                int Delta1 = Random.Range(-1, 2);
-                int Delta2 = Random.Range(-1, 2);
-                int a = 10;
+                int DeltaX = Random.Range(-1, 2);
+                int DeltaY = Random.Range(-1, 2);
+                int attempts = 10;
                 
-                // Up to 10 attempts; if the cell stays occupied a reaches 0 and no mushroom is
-                // placed this iteration.
-                while (Decorations [LastX + Delta1 + Dec_Eq, LastY + Delta2 + Dec_Eq] == 1)
+                // Up to 10 attempts; if the cell stays occupied attempts reaches 0 and no mushroom
+                // is placed this iteration.
+                while (Decorations [LastX + DeltaX + Dec_Eq, LastY + DeltaY + Dec_Eq] == 1)
                 {
-                    Delta1 = Random.Range(-1, 2);
-                    Delta2 = Random.Range(-1, 2);
-                    a -= 1;
-                    if (a == 0)
+                    DeltaX = Random.Range(-1, 2);
+                    DeltaY = Random.Range(-1, 2);
+                    attempts -= 1;
+                    if (attempts == 0)
                         break;
                 }
                 
-                if (a != 0)
+                if (attempts != 0)
                 {
                     if (type <= Mush[0])
-                        Ist = Instantiate(mushroom1, new Vector3(LastX + Delta1, LastY + Delta2, 10), transform.rotation);
+                        Ist = Instantiate(mushroom1, new Vector3(LastX + DeltaX, LastY + DeltaY, 10), transform.rotation);
                     else if (type <= Mush[1])
-                        Ist = Instantiate(mushroom2, new Vector3(LastX + Delta1, LastY + Delta2, 10), transform.rotation);
+                        Ist = Instantiate(mushroom2, new Vector3(LastX + DeltaX, LastY + DeltaY, 10), transform.rotation);
                     else if (type <= Mush[2])
-                        Ist = Instantiate(mushroom3, new Vector3(LastX + Delta1, LastY + Delta2, 10), transform.rotation);
+                        Ist = Instantiate(mushroom3, new Vector3(LastX + DeltaX, LastY + DeltaY, 10), transform.rotation);
                     else if (type <= Mush[3])
-                        Ist = Instantiate(mushroom4, new Vector3(LastX + Delta1, LastY + Delta2, 10), transform.rotation);
+                        Ist = Instantiate(mushroom4, new Vector3(LastX + DeltaX, LastY + DeltaY, 10), transform.rotation);
                     
                     RotateObj_Hor(Ist);
 
-                    Decorations [LastX + Delta1 + Dec_Eq, LastY + Delta2 + Dec_Eq] = 1;
+                    Decorations [LastX + DeltaX + Dec_Eq, LastY + DeltaY + Dec_Eq] = 1;
                 }
                 
             }
@@ -698,9 +698,9 @@ public class NdMapGenerator : MonoBehaviour
     /// </summary>
     void OasisGenerate(){                                                              // Генерация оазиса и кокосов
         // Random.Range(8, 11) yields 8..10 and the loop is inclusive, giving 9 to 11 oases.
-        int type_OS = Random.Range(8, 11);  
+        int count = Random.Range(8, 11);  
         Debug.Log("Oasis Generated");
-        for (int i = 0; i <= type_OS; i++){
+        for (int i = 0; i <= count; i++){
             int x = Random.Range(-160, 160);
             int y = Random.Range(-65, 65);
             Ist = Instantiate(oasis, new Vector3(x, y, 0), transform.rotation);
@@ -708,8 +708,8 @@ public class NdMapGenerator : MonoBehaviour
             } 
 
         // 7 to 11 coconuts.
-        type_OS = Random.Range(6, 11); 
-        for (int i = 0; i <= type_OS; i++){
+        count = Random.Range(6, 11); 
+        for (int i = 0; i <= count; i++){
             int x = Random.Range(-160, 160);
             int y = Random.Range(-65, 65);
 
